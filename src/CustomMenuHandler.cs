@@ -261,7 +261,7 @@ namespace BririRex
                     CM_FAQ = "Perguntas frequentes";
                     CM_LIVECHAT = "LiveChat";
                     CM_TRADING_STRATEGIES = "Estratégias de trading";
-                    CM_EXIT = "Salir";
+                    CM_EXIT = "Sair";
                     break;
                 case "es":
                     CM_TRADING = "Trading";
@@ -279,7 +279,7 @@ namespace BririRex
                     CM_SUPPORT_REQUESTS = "Peticiones de soporte";
                     CM_FAQ = "FAQ";
                     CM_LIVECHAT = "LiveChat";
-                    CM_TRADING_STRATEGIES = "Strategi perdagangan";
+                    CM_TRADING_STRATEGIES = "Estrategias de trading";
                     CM_EXIT = "Salir";
                     break;
                 case "pl":
@@ -389,7 +389,7 @@ namespace BririRex
                     CM_PROFILE = "الملف الشخصى";
                     CM_LIVE_TRADING_HISTORY = "تاريخ التداول الحقيقى";
                     CM_DEMO_TRADING_HISTORY = "تاريخ التداول التجريبى";
-                    CM_HELP = "طلبات الدعم";
+                    CM_HELP = "مساعدة";
                     CM_SUPPORT_REQUESTS = "طلبات الدعم";
                     CM_FAQ = "الأسئلة المتكررة";
                     CM_LIVECHAT = "LiveChat";

@@ -67,6 +67,19 @@ namespace BririRex.Tests
             Assert.Equal(trading, browser.Address);
         }
 
+        [Theory]
+        [InlineData("es", "Ayuda", "Estrategias de trading", "Salir")]
+        [InlineData("pt", "Ajuda", "Estratégias de trading", "Sair")]
+        [InlineData("ar", "مساعدة", "استراتيجيات التداول", "إنهاء")]
+        public void LabelsAreInTheChosenLanguage(String language, String help, String strategies, String exit)
+        {
+            MenuModel model = OpenMenu(Browser(language));
+
+            Assert.Equal(help, model.Entries[5].Label);
+            Assert.Equal(strategies, model.Entries[5].SubMenu.Entries[2].Label);
+            Assert.Equal(exit, model.Entries[7].Label);
+        }
+
         [Fact]
         public void SubmenuHeaderIsNotHandled()
         {
